@@ -1,0 +1,14 @@
+namespace nfse_dorvanix {
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http:/www.abrasf.org.br/nfse.xsd")]
+    [System.Xml.Serialization.XmlRootAttribute("ConsultarNfseResposta", Namespace="http:/www.abrasf.org.br/nfse.xsd", IsNullable=false)]
+    public partial class ConsultarNfseResposta {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("ListaMensagemRetorno", typeof(tcMensagemRetorno[]))]
+        [System.Xml.Serialization.XmlElementAttribute("ListaNfse", typeof(ConsultarNfseRespostaListaNfse))]
+        public object Item;
+    }
+}

@@ -624,7 +624,7 @@ namespace plugins
                 {
                     valores.ValorLiquidoNfse -= valoresOrig.ValorCofins;
                 }
-                if (valoresOrig.ValorIssSpecified)
+                if (valoresOrig.ValorInssSpecified)
                 {
                     valores.ValorLiquidoNfse -= valoresOrig.ValorInss;
                 }

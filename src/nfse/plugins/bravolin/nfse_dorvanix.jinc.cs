@@ -525,4 +525,47 @@ namespace nfse_dorvanix {
         [System.Xml.Serialization.XmlElementAttribute("Situacao", typeof(sbyte))]
         public object Item;
     }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http:/www.abrasf.org.br/nfse.xsd")]
+    public class tcRps {
+        
+        public tcInfRps InfRps;
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http:/www.abrasf.org.br/nfse.xsd")]
+    public class tcPedidoCancelamento {
+        
+        public tcInfPedidoCancelamento InfPedidoCancelamento;
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http:/www.abrasf.org.br/nfse.xsd")]
+    public class tcCancelamentoNfse {
+        
+        public tcConfirmacaoCancelamento Confirmacao;
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.w3.org/2000/09/xmldsig#")]
+    [System.Xml.Serialization.XmlRootAttribute("Signature", Namespace="http://www.w3.org/2000/09/xmldsig#", IsNullable=false)]
+    public class SignatureType {
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http:/www.abrasf.org.br/nfse.xsd", IncludeInSchema=false)]
+    public enum ItemChoiceType1 {
+        
+        Cpf,
+        
+        Cnpj,
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http:/www.abrasf.org.br/nfse.xsd", IncludeInSchema=false)]
+    public enum ItemChoiceType2 {
+        
+        ListaMensagemRetorno,
+        
+        DataRecebimento,
+        
+        NumeroLote,
+        
+        Protocolo,
+    }
 }

@@ -6,6 +6,7 @@ namespace nfse_dorvanix {
     public partial class ConsultarNfseRespostaListaNfse {
         
         /// <remarks/>
-        public tcCompNfse CompNfse;
+        [System.Xml.Serialization.XmlElementAttribute("CompNfse")]
+        public tcCompNfse[] CompNfse;
     }
 }

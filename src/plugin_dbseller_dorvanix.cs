@@ -98,8 +98,7 @@ namespace plugins
             svc.Url = url;
             svcHom.Url = url;
             System.Net.ServicePointManager.Expect100Continue = false;
-            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3
-                                                        | System.Net.SecurityProtocolType.Tls
+            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls
                                                         | System.Net.SecurityProtocolType.Tls11
                                                         | System.Net.SecurityProtocolType.Tls12
                                                         ;
@@ -242,8 +241,7 @@ namespace plugins
             svc.Url = url;
             svcHom.Url = url;
             System.Net.ServicePointManager.Expect100Continue = false;
-            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3
-                                                        | System.Net.SecurityProtocolType.Tls
+            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls
                                                         | System.Net.SecurityProtocolType.Tls11
                                                         | System.Net.SecurityProtocolType.Tls12
                                                         ;
@@ -312,8 +310,7 @@ namespace plugins
             svc.Url = url;
             svcHom.Url = url;
             System.Net.ServicePointManager.Expect100Continue = false;
-            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3
-                                                        | System.Net.SecurityProtocolType.Tls
+            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls
                                                         | System.Net.SecurityProtocolType.Tls11
                                                         | System.Net.SecurityProtocolType.Tls12
                                                         ;
@@ -390,8 +387,7 @@ namespace plugins
             svc.Url = url;
             svcHom.Url = url;
             System.Net.ServicePointManager.Expect100Continue = false;
-            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3
-                                                        | System.Net.SecurityProtocolType.Tls
+            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls
                                                         | System.Net.SecurityProtocolType.Tls11
                                                         | System.Net.SecurityProtocolType.Tls12
                                                         ;

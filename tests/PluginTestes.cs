@@ -65,5 +65,18 @@ namespace Testes
             Assert.Equal("E99", Texto(resposta, "Codigo"));
             Assert.Empty(resposta.GetElementsByTagName("RetCancelamento", "*"));
         }
+
+        [Fact]
+        public void ListaNfseDaRespostaGuardaTodasAsNfse()
+        {
+            string xml = "<ConsultarNfseResposta xmlns=\"http:/www.abrasf.org.br/nfse.xsd\"><ListaNfse>" +
+                "<CompNfse><Nfse><InfNfse><Numero>1</Numero></InfNfse></Nfse></CompNfse>" +
+                "<CompNfse><Nfse><InfNfse><Numero>2</Numero></InfNfse></Nfse></CompNfse></ListaNfse></ConsultarNfseResposta>";
+            XmlSerializer serializador = new XmlSerializer(typeof(nfse_dorvanix.ConsultarNfseResposta));
+            StringWriter lida = new StringWriter();
+            serializador.Serialize(lida, serializador.Deserialize(new StringReader(xml)));
+
+            Assert.Equal(2, Xml(lida.ToString()).GetElementsByTagName("CompNfse", "*").Count);
+        }
     }
 }

@@ -59,6 +59,7 @@ namespace Testes
             XmlDocument resposta = EnviaLote(envio, certificado);
 
             Assert.Equal("EnviarLoteRpsResposta", resposta.DocumentElement.Name);
+            Assert.Equal((SecurityProtocolType)0, ServicePointManager.SecurityProtocol & SecurityProtocolType.Ssl3);
             Assert.Equal("1", Texto(resposta, "NumeroLote"));
             Assert.Equal("1", Texto(resposta, "Protocolo"));
         }
@@ -112,6 +113,7 @@ namespace Testes
 
             plugin.BeltaroConsultarLoteRps(envio, url, certificado, ref resposta);
             XmlDocument doc = Xml(resposta);
+            Assert.Equal((SecurityProtocolType)0, ServicePointManager.SecurityProtocol & SecurityProtocolType.Ssl3);
             Assert.Equal("4", Texto(doc, "Situacao"));
             Assert.Equal("1", Texto(doc.GetElementsByTagName("InfNfse", "*")[0], "Numero"));
 
@@ -131,6 +133,7 @@ namespace Testes
 
             plugin.BeltaroConsultarNfseRps(envio, url, certificado, ref resposta);
             XmlDocument doc = Xml(resposta);
+            Assert.Equal((SecurityProtocolType)0, ServicePointManager.SecurityProtocol & SecurityProtocolType.Ssl3);
             Assert.Equal("2", Texto(doc.GetElementsByTagName("InfNfse", "*")[0], "Numero"));
 
             envio.ConsultarNfseRpsEnvio.IdentificacaoRps.Numero = "99";
@@ -148,6 +151,7 @@ namespace Testes
             string resposta = "";
 
             plugin.BeltaroCancelarNfse(envio, url, certificado, ref resposta);
+            Assert.Equal((SecurityProtocolType)0, ServicePointManager.SecurityProtocol & SecurityProtocolType.Ssl3);
             XmlNode ret = Xml(resposta).GetElementsByTagName("RetCancelamento", "*")[0];
             Assert.Equal("1", Texto(ret, "Numero"));
             Assert.NotEqual("", Texto(ret, "DataHora"));

@@ -163,12 +163,12 @@ namespace plugins
                     if (Node_ListaMensagemRetorno != null && Node_ListaMensagemRetorno.Count > 0)
                     {
                         string msgcancelarnfse = "";
-                        foreach (XmlNode Node_MsgRetorno in (Node_ListaMensagemRetorno))
+                        foreach (XmlNode Node_MsgRetorno in Node_ListaMensagemRetorno)
                         {
                             msgcancelarnfse = msgcancelarnfse + "<MensagemRetorno>" +
-                                        "<Codigo>" + ((XmlNode)Node_MsgRetorno).ChildNodes.Item(0).InnerText + "</Codigo>" +
-                                        "<Mensagem>" + ((XmlNode)Node_MsgRetorno).ChildNodes.Item(1).InnerText + "</Mensagem>" +
-                                        "<Correcao>" + ((XmlNode)Node_MsgRetorno).ChildNodes.Item(2).InnerText + "</Correcao>" +
+                                        "<Codigo>" + Node_MsgRetorno.ChildNodes.Item(0).InnerText + "</Codigo>" +
+                                        "<Mensagem>" + Node_MsgRetorno.ChildNodes.Item(1).InnerText + "</Mensagem>" +
+                                        "<Correcao>" + Node_MsgRetorno.ChildNodes.Item(2).InnerText + "</Correcao>" +
                                         "</MensagemRetorno>";
                         }
                         resposta = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" +
@@ -673,8 +673,8 @@ namespace plugins
                         if (tomadorOrig.IdentificacaoTomador.CpfCnpj != null)
                         {
                             tomador.IdentificacaoTomador.CpfCnpj = new tcCpfCnpj();
-                            tomador.IdentificacaoTomador.CpfCnpj.ItemElementName = (ItemChoiceType1)(tomadorOrig.IdentificacaoTomador.CpfCnpj.ItemElementName ==
-                                                                            nfsetipos.ItemChoiceType.Cnpj ? 1 : 0);
+                            tomador.IdentificacaoTomador.CpfCnpj.ItemElementName = tomadorOrig.IdentificacaoTomador.CpfCnpj.ItemElementName ==
+                                                                            nfsetipos.ItemChoiceType.Cnpj ? ItemChoiceType1.Cnpj : ItemChoiceType1.Cpf;
                             tomador.IdentificacaoTomador.CpfCnpj.Item = tomadorOrig.IdentificacaoTomador.CpfCnpj.Item;
                         }
 
@@ -743,7 +743,7 @@ namespace plugins
                 XmlNodeList Node_NumeroEntrada = null;
                 string NumeroEntradaTemp = "";
 
-                doc.LoadXml(respPref.ToString());
+                doc.LoadXml(respPref);
                 Node_Data = doc.GetElementsByTagName("DataEmissao", "*");
                 Node_Competencia = doc.GetElementsByTagName("Competencia", "*");
                 Node_Numero = doc.GetElementsByTagName("Numero", "*");
@@ -890,7 +890,7 @@ namespace plugins
                 XmlNodeList Node_NumeroEntrada = null;
                 string NumeroEntradaTemp = "";
 
-                doc.LoadXml(respPref.ToString());
+                doc.LoadXml(respPref);
                 Node_Data = doc.GetElementsByTagName("DataEmissao", "*");
                 Node_Competencia = doc.GetElementsByTagName("DataEmissao", "*");
                 Node_Numero = doc.GetElementsByTagName("Numero", "*");
@@ -1010,7 +1010,7 @@ namespace plugins
                 XmlNodeList Node_DataCancelamento = null;
                 XmlNodeList Node_NumeroNotaFiscal = null;
 
-                doc.LoadXml(orig.ToString());
+                doc.LoadXml(orig);
                 Node_NumeroNotaFiscal = doc.GetElementsByTagName("Numero", "*");
                 Node_DataCancelamento = doc.GetElementsByTagName("DataHoraCancelamento", "*");
 
@@ -1020,7 +1020,7 @@ namespace plugins
                 {
                     retorno = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" +
                               "<CancelarNfseResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\">" +
-                              MontaRetCancelamento(orig.ToString(), envio) +
+                              MontaRetCancelamento(orig, envio) +
                               "</CancelarNfseResposta>";
 
                 }
@@ -1031,11 +1031,11 @@ namespace plugins
                     XmlNodeList Node_ListaMensagemRetorno = doc.GetElementsByTagName("MensagemRetorno", "*");
                     string msgcancelarnfse = "";
 
-                    foreach (XmlNode Node_MsgRetorno in (Node_ListaMensagemRetorno))
+                    foreach (XmlNode Node_MsgRetorno in Node_ListaMensagemRetorno)
                     {
                         msgcancelarnfse = msgcancelarnfse + "<MensagemRetorno>" +
-                                    "<Codigo>" + ((XmlNode)Node_MsgRetorno).ChildNodes.Item(0).InnerText + "</Codigo>" +
-                                    "<Mensagem>" + ((XmlNode)Node_MsgRetorno).ChildNodes.Item(1).InnerText + "</Mensagem>" +
+                                    "<Codigo>" + Node_MsgRetorno.ChildNodes.Item(0).InnerText + "</Codigo>" +
+                                    "<Mensagem>" + Node_MsgRetorno.ChildNodes.Item(1).InnerText + "</Mensagem>" +
                                     "</MensagemRetorno>";
                     }
                     retorno = "<CancelarNfseResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\">" +
@@ -1112,7 +1112,6 @@ namespace plugins
             string cnpj = envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item;
             string dataHoraAtual = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss");
 
-            string respostaTemp = "";
             string resp = "<RetCancelamento>" +
                           "<NfseCancelamento versao=\"2.01\">" +
                           "<Confirmacao>" +
@@ -1133,8 +1132,7 @@ namespace plugins
                           "</Confirmacao>" +
                           "</NfseCancelamento>" +
                           "</RetCancelamento>";
-            respostaTemp = resp;
-            return (respostaTemp);
+            return resp;
         }
 
 

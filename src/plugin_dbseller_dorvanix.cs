@@ -47,28 +47,28 @@ namespace plugins
             //Faz a conversão do objeto do Componente NFSe em um objeto EnviarLoteRpsEnvio para enviar conforme a prefeitura exige
             EnviarLoteRpsEnvio enviar = ConverteEnviarLoteRpsEnvio(envio.EnviarLoteRpsEnvio, envio);
             //Serializa o objeto convertido para enviar a Prefeitura em formato String
-            System.IO.Stream s3 = new System.IO.MemoryStream(512000);
-            XmlSerializer s1 = new XmlSerializer(typeof(EnviarLoteRpsEnvio));
-            s1.Serialize(s3, enviar);
-            s3.Seek(0, System.IO.SeekOrigin.Begin);
+            System.IO.Stream stream = new System.IO.MemoryStream(512000);
+            XmlSerializer serializador = new XmlSerializer(typeof(EnviarLoteRpsEnvio));
+            serializador.Serialize(stream, enviar);
+            stream.Seek(0, System.IO.SeekOrigin.Begin);
 
-            byte[] b = new byte[(int)s3.Length];
-            s3.Read(b, 0, (int)s3.Length);
+            byte[] b = new byte[(int)stream.Length];
+            stream.Read(b, 0, (int)stream.Length);
 
-            string x = Encoding.UTF8.GetString(b);
+            string xml = Encoding.UTF8.GetString(b);
 
-            Log.WriteLine("ENVIO convertido\r\n" + x);
+            Log.WriteLine("ENVIO convertido\r\n" + xml);
 
-            x = x.Replace("<EnviarLoteRpsEnvio xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"http:/www.abrasf.org.br/nfse.xsd\">", "<EnviarLoteRpsEnvio xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns=\"http:/www.abrasf.org.br/nfse.xsd\">");
-            x = x.Replace("<EnviarLoteRpsEnvio xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns=\"http:/www.abrasf.org.br/nfse.xsd\">", "<EnviarLoteRpsEnvio xmlns=\"http://www.abrasf.org.br/ABRASF/arquivos/nfse.xsd\">");
-            x = x.Replace("<?xml version=\"1.0\"?>", "<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
-            x = x.Replace("<LoteRps Id", "<LoteRps id");
-            x = x.Replace("<InfRps Id", "<InfRps id");
+            xml = xml.Replace("<EnviarLoteRpsEnvio xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"http:/www.abrasf.org.br/nfse.xsd\">", "<EnviarLoteRpsEnvio xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns=\"http:/www.abrasf.org.br/nfse.xsd\">");
+            xml = xml.Replace("<EnviarLoteRpsEnvio xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns=\"http:/www.abrasf.org.br/nfse.xsd\">", "<EnviarLoteRpsEnvio xmlns=\"http://www.abrasf.org.br/ABRASF/arquivos/nfse.xsd\">");
+            xml = xml.Replace("<?xml version=\"1.0\"?>", "<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
+            xml = xml.Replace("<LoteRps Id", "<LoteRps id");
+            xml = xml.Replace("<InfRps Id", "<InfRps id");
 
             //Cria o documento do XML
             XmlDocument doc = new XmlDocument();
             //Carrega o XML já convertido do componente
-            doc.LoadXml(x);
+            doc.LoadXml(xml);
 
             //Carrega o Certificado a ser atualizado no XML
             if (certificado != null)
@@ -87,9 +87,9 @@ namespace plugins
             }
 
             //Converte o XML para poder enviar ao Webservice
-            x = doc.OuterXml;
+            xml = doc.OuterXml;
 
-            Log.WriteLine("ENVIO assinado\r\n" + x);
+            Log.WriteLine("ENVIO assinado\r\n" + xml);
 
             //Cria o objeto do WebService para envio XML
             proxy_producao.DBSellerService svc = new proxy_producao.DBSellerService();
@@ -112,23 +112,23 @@ namespace plugins
                     svcHom.ClientCertificates.Add(certificado);
             }
 
-            string x2 = "";
+            string respPref = "";
             if (envio.Ambiente.Equals("p"))
-                x2 = svc.RecepcionarLoteRps(x);
+                respPref = svc.RecepcionarLoteRps(xml);
             else
-                x2 = svcHom.RecepcionarLoteRps(x);
+                respPref = svcHom.RecepcionarLoteRps(xml);
 
-            Log.WriteLine("RESPOSTA\r\n" + x2);
+            Log.WriteLine("RESPOSTA\r\n" + respPref);
 
             //Realiza estos replaces por conta que os componentes do beltaro entendem as TAGS como NAMESPACE
-            x2 = x2.Replace("ii:", "").Replace(":ii", "");
+            respPref = respPref.Replace("ii:", "").Replace(":ii", "");
 
-            Log.WriteLine("RESPOSTA\r\n" + x2);
+            Log.WriteLine("RESPOSTA\r\n" + respPref);
             //Realiza a conversão da Resposta do XML, pois conforme o manual da prefeitura irá vir com uma resposta de consulta
             try
             {
                 doc.XmlResolver = null;
-                doc.LoadXml(x2);
+                doc.LoadXml(respPref);
                 XmlNodeList Node_Protocolo;
                 XmlNodeList Node_NumeroLote;
                 XmlNodeList Node_Data;
@@ -162,10 +162,10 @@ namespace plugins
                     //Caso a tag de protocolo não exista, é realizada a consulta de descrição do erroe enviado na tag <MensagemRetorno> na resposta   
                     if (Node_ListaMensagemRetorno != null && Node_ListaMensagemRetorno.Count > 0)
                     {
-                        string msgcancelarnfse = "";
+                        string mensagemRetorno = "";
                         foreach (XmlNode Node_MsgRetorno in Node_ListaMensagemRetorno)
                         {
-                            msgcancelarnfse = msgcancelarnfse + "<MensagemRetorno>" +
+                            mensagemRetorno = mensagemRetorno + "<MensagemRetorno>" +
                                         "<Codigo>" + Node_MsgRetorno.ChildNodes.Item(0).InnerText + "</Codigo>" +
                                         "<Mensagem>" + Node_MsgRetorno.ChildNodes.Item(1).InnerText + "</Mensagem>" +
                                         "<Correcao>" + Node_MsgRetorno.ChildNodes.Item(2).InnerText + "</Correcao>" +
@@ -176,7 +176,7 @@ namespace plugins
                         "xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" " +
                         "xmlns=\"http://www.abrasf.org.br/nfse.xsd\">" +
                         "<ListaMensagemRetorno>" +
-                        msgcancelarnfse +
+                        mensagemRetorno +
                         "</ListaMensagemRetorno>" +
                         "</EnviarLoteRpsResposta>";
 
@@ -218,21 +218,21 @@ namespace plugins
             ConsultarLoteRpsEnvio enviar = ConverteConsultarLoteRpsEnvio(envio.ConsultarLoteRpsEnvio);
 
             //Serializa o objeto convertido para enviar a Prefeitura em formato String
-            System.IO.Stream s3 = new System.IO.MemoryStream(512000);
-            XmlSerializer s1 = new XmlSerializer(typeof(ConsultarLoteRpsEnvio));
-            s1.Serialize(s3, enviar);
-            s3.Seek(0, System.IO.SeekOrigin.Begin);
+            System.IO.Stream stream = new System.IO.MemoryStream(512000);
+            XmlSerializer serializador = new XmlSerializer(typeof(ConsultarLoteRpsEnvio));
+            serializador.Serialize(stream, enviar);
+            stream.Seek(0, System.IO.SeekOrigin.Begin);
 
-            byte[] b = new byte[(int)s3.Length];
-            s3.Read(b, 0, (int)s3.Length);
+            byte[] b = new byte[(int)stream.Length];
+            stream.Read(b, 0, (int)stream.Length);
 
-            string x = Encoding.UTF8.GetString(b);
-            Log.WriteLine("ENVIO convertido\r\n" + x);
+            string xml = Encoding.UTF8.GetString(b);
+            Log.WriteLine("ENVIO convertido\r\n" + xml);
 
             //Cria o documento do XML
             XmlDocument doc = new XmlDocument();
             //Carrega o XML já convertido do componente
-            doc.LoadXml(x);
+            doc.LoadXml(xml);
 
             //Cria o objeto do WebService para envio XML
             proxy_producao.DBSellerService svc = new proxy_producao.DBSellerService();
@@ -256,17 +256,17 @@ namespace plugins
             }
 
             //Executa o envio
-            string x2 = "";
+            string respPref = "";
             if (envio.Ambiente.Equals("p"))
-                x2 = svc.ConsultarLoteRps(x);
+                respPref = svc.ConsultarLoteRps(xml);
             else
-                x2 = svcHom.ConsultarLoteRps(x);
+                respPref = svcHom.ConsultarLoteRps(xml);
 
-            x2 = x2.Replace("ii:", "").Replace("xmlns:ii=", "xmlns=");
-            Log.WriteLine("RESPOSTA\r\n" + x2);
+            respPref = respPref.Replace("ii:", "").Replace("xmlns:ii=", "xmlns=");
+            Log.WriteLine("RESPOSTA\r\n" + respPref);
             //Converte e formata a resposta 
 
-            resposta = ConverteConsultarLoteRpsResposta(x2, envio);
+            resposta = ConverteConsultarLoteRpsResposta(respPref, envio);
         }
 
         //Métodos usados para consulta de Nfse
@@ -276,32 +276,32 @@ namespace plugins
             //Faz a conversão do objeto do Componente NFSE em um objeto que essa prefeitura reconhece
             ConsultarNfseRpsEnvio enviar = ConverteConsultarNfseRpsEnvio(envio.ConsultarNfseRpsEnvio);
             //Serializa o objeto convertido para enviar a Prefeitura em formato String
-            System.IO.Stream s3 = new System.IO.MemoryStream(512000);
-            XmlSerializer s1 = new XmlSerializer(typeof(ConsultarNfseRpsEnvio));
-            s1.Serialize(s3, enviar);
-            s3.Seek(0, System.IO.SeekOrigin.Begin);
+            System.IO.Stream stream = new System.IO.MemoryStream(512000);
+            XmlSerializer serializador = new XmlSerializer(typeof(ConsultarNfseRpsEnvio));
+            serializador.Serialize(stream, enviar);
+            stream.Seek(0, System.IO.SeekOrigin.Begin);
 
-            byte[] b = new byte[(int)s3.Length];
-            s3.Read(b, 0, (int)s3.Length);
+            byte[] b = new byte[(int)stream.Length];
+            stream.Read(b, 0, (int)stream.Length);
 
-            string x = Encoding.UTF8.GetString(b);
-            Log.WriteLine("ENVIO convertido\r\n" + x);
+            string xml = Encoding.UTF8.GetString(b);
+            Log.WriteLine("ENVIO convertido\r\n" + xml);
 
-            x = x.Replace(" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" " +
+            xml = xml.Replace(" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" " +
                  "xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" " +
                  "xmlns=\"http:/www.abrasf.org.br/nfse.xsd\"", "");
 
-            x = x.Insert(19, " encoding=\"UTF-8\"");
-            x = x.Insert(38, "<ConsultarNfsePorRps>");
+            xml = xml.Insert(19, " encoding=\"UTF-8\"");
+            xml = xml.Insert(38, "<ConsultarNfsePorRps>");
 
-            x = x + "</ConsultarNfsePorRps>";
+            xml = xml + "</ConsultarNfsePorRps>";
 
-            Log.WriteLine("Envio Convertidoj1: " + x);
+            Log.WriteLine("Envio Convertidoj1: " + xml);
 
             //Cria o documento do XML
             XmlDocument doc = new XmlDocument();
             //Carrega o XML Serializado em String
-            doc.LoadXml(x);
+            doc.LoadXml(xml);
 
             //Cria o objeto do WebService para envio XML
             proxy_producao.DBSellerService svc = new proxy_producao.DBSellerService();
@@ -325,19 +325,19 @@ namespace plugins
             }
 
             //Realiza o envio
-            string x2 = "";
+            string respPref = "";
             if (envio.Ambiente.Equals("p"))
-                x2 = svc.ConsultarNfsePorRps(x);
+                respPref = svc.ConsultarNfsePorRps(xml);
             else
-                x2 = svcHom.ConsultarNfsePorRps(x);
+                respPref = svcHom.ConsultarNfsePorRps(xml);
 
-            Log.WriteLine("RESPOSTA\r\n" + x2);
+            Log.WriteLine("RESPOSTA\r\n" + respPref);
 
             //Realiza estos replaces por conta que os componentes do beltaro entendem as TAGS como NAMESPACE
-            x2 = x2.Replace(" xmlns:ii=\"urn:DBSeller\"", "").Replace("ii:", "");
+            respPref = respPref.Replace(" xmlns:ii=\"urn:DBSeller\"", "").Replace("ii:", "");
 
             //Converte e formata a resposta
-            resposta = ConverteConsultarNfseRpsResposta(x2, envio);
+            resposta = ConverteConsultarNfseRpsResposta(respPref, envio);
         }
 
         //Realiza a consulta da NFSE conforme Protocolo e/ou NumeroNfse Inicial e Final
@@ -358,27 +358,27 @@ namespace plugins
             CancelarNfseEnvio enviar = ConverteCancelarNfseEnvio(envio.CancelarNfseEnvio);
             //Serializa o objeto convertido para enviar a Prefeitura em formato String
 
-            System.IO.Stream s3 = new System.IO.MemoryStream(512000);
-            XmlSerializer s1 = new XmlSerializer(typeof(CancelarNfseEnvio));
-            s1.Serialize(s3, enviar);
-            s3.Seek(0, System.IO.SeekOrigin.Begin);
+            System.IO.Stream stream = new System.IO.MemoryStream(512000);
+            XmlSerializer serializador = new XmlSerializer(typeof(CancelarNfseEnvio));
+            serializador.Serialize(stream, enviar);
+            stream.Seek(0, System.IO.SeekOrigin.Begin);
 
-            byte[] b = new byte[(int)s3.Length];
-            s3.Read(b, 0, (int)s3.Length);
+            byte[] b = new byte[(int)stream.Length];
+            stream.Read(b, 0, (int)stream.Length);
 
-            string x = Encoding.UTF8.GetString(b);
-            Log.WriteLine("ENVIO convertido\r\n" + x);
+            string xml = Encoding.UTF8.GetString(b);
+            Log.WriteLine("ENVIO convertido\r\n" + xml);
 
             //Cria o documento do XML
             XmlDocument doc = new XmlDocument();
             //Carrega o XML já convertido do componente
-            doc.LoadXml(x);
+            doc.LoadXml(xml);
 
             if (certificado != null)
             {
-                x = doc.OuterXml;
+                xml = doc.OuterXml;
             }
-            Log.WriteLine("ENVIO assinado\r\n" + x);
+            Log.WriteLine("ENVIO assinado\r\n" + xml);
 
             //Envio do XML ao Webservice
             proxy_producao.DBSellerService svc = new proxy_producao.DBSellerService();
@@ -400,21 +400,21 @@ namespace plugins
                     svcHom.ClientCertificates.Add(certificado);
             }
 
-            string x2 = "";
+            string respPref = "";
             if (envio.Ambiente.Equals("p"))
-                x2 = svc.CancelarNfse(x);
+                respPref = svc.CancelarNfse(xml);
             else
-                x2 = svcHom.CancelarNfse(x);
+                respPref = svcHom.CancelarNfse(xml);
 
-            Log.WriteLine("RESPOSTA\r\n" + x2);
+            Log.WriteLine("RESPOSTA\r\n" + respPref);
 
             //Realiza estos replaces por conta que os componentes do beltaro entendem as TAGS como NAMESPACE
-            x2 = x2.Replace(" xmlns:ii=\"urn:DBSeller\"", "").Replace("ii:", "");
+            respPref = respPref.Replace(" xmlns:ii=\"urn:DBSeller\"", "").Replace("ii:", "");
 
             try
             {
                 doc.XmlResolver = null;
-                doc.LoadXml(x2);
+                doc.LoadXml(respPref);
                 XmlNodeList Node_Cnpj;
                 XmlNodeList Node_InscricaoMunicipal;
                 XmlNodeList Node_DataCancelamento;
@@ -463,7 +463,7 @@ namespace plugins
                 }
                 else
                 {
-                    resposta = x2;
+                    resposta = respPref;
                     resposta = resposta.Insert(60, " xmlns=\"http://www.abrasf.org.br/nfse.xsd\"");
                 }
             }
